@@ -51,7 +51,7 @@ public abstract class IAnimals : MonoBehaviour
 
     Animator animator;
 
-    void Start()
+    void Awake()
     {
         animator = GetComponent<Animator>();
     }

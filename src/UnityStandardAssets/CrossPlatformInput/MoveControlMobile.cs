@@ -24,6 +24,7 @@ namespace UnityStandardAssets.CrossPlatformInput {
                 return;
             }
             _gh.Shoot();
+            _gm.MakeShoot();
         }
         //передаем кнопке для включения прицела
         public void ZoomPlayer() {
