@@ -93,12 +93,10 @@ namespace UnityEngine {
     public static class Mathf {
         public const float Infinity = float.PositiveInfinity;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
-        public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
     }
 
     public static class Random {
         static System.Random _random = new System.Random();
-        public static void InitState(int seed) => _random = new System.Random(seed);
         // The maximum is excluded.
         public static int Range(int min, int max) => min >= max ? min : _random.Next(min, max);
         public static float Range(float min, float max) => min + (float)_random.NextDouble() * (max - min);
