@@ -26,7 +26,7 @@ public static class Program {
             if (!done) Console.WriteLine("Unknown command or name: " + line);
             EngineHost.Frame();
         }
-        PlayerPrefs.Save();
+        EngineHost.Quit();
     }
 
     static bool Command(string[] w) {

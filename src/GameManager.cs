@@ -420,11 +420,10 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Keeps only the yaw, taken from this GameManager's transform, to put a flipped car back on
-	/// its wheels.
+	/// Keeps only the car's own yaw, to put a flipped car back on its wheels.
 	/// </summary>
 	public void RestartRotationCar(){
-		float _eulerRot = transform.rotation.eulerAngles.y;
+		float _eulerRot = _car.transform.rotation.eulerAngles.y;
 		_car.transform.rotation = Quaternion.Euler (0, _eulerRot, 0);
 	}
 

@@ -185,6 +185,7 @@ public class SelectArmInShop: MonoBehaviour, IPointerDownHandler {
         PlayerPrefs.Save();
         _priceUi.text = string.Empty;
         _lockImage.enabled = false;
+        _buy.gameObject.SetActive(false);
         _priceTextUi.enabled = false;
     }
 

@@ -190,7 +190,7 @@ public class JobTests : LevelTest {
         Click("FlipCar");
         Vector3 euler = car.transform.rotation.eulerAngles;
         Near(0, euler.x);
-        Near(30, euler.y);
+        Near(50, euler.y);
         Near(0, euler.z);
     }
 
@@ -471,7 +471,7 @@ public class JobTests : LevelTest {
         Assert.Equal(5201314 - 800, MoneyController._money);
         Assert.Equal(1, PlayerPrefs.GetInt("arbBuing2"));
         Assert.Equal(125, Gm._healthPlayer);
-        Assert.False(Shown("BuyQuestion") || Obj("AddHealthPlayer").GetComponentInChildren<Image>().enabled);
+        Assert.False(Shown("BuyQuestion") || Shown("ShopBuy") || Obj("AddHealthPlayer").GetComponentInChildren<Image>().enabled);
         Click("UpdateZoomMiniMap");
         Assert.Equal("Watch Ad", Text("ShopBuyLabel"));
         Assert.Equal("AD", Text("ItemPrice"));

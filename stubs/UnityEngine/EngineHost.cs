@@ -36,6 +36,13 @@ namespace UnityEngine {
             foreach (GameObject g in _objects.Skip(first).Where(g => g.transform.parent == null).ToArray()) g.Refresh();
         }
 
+        // Ends the game as the engine does: every object is destroyed, so each behaviour gets
+        // OnDisable and OnDestroy as in a level load, then the prefs are saved.
+        public static void Quit() {
+            foreach (GameObject g in _objects.Where(g => g.transform.parent == null).ToArray()) g.DestroyNow();
+            PlayerPrefs.Save();
+        }
+
         public static void Frame(float step = 1f / 60) {
             Time.frameCount++;
             Time.deltaTime = step * Time.timeScale;
