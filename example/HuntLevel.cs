@@ -65,6 +65,7 @@ public static class HuntLevel {
         player.AddComponent<FPSInputController>();
         GameObject fpsCamera = Make("FpsCamera", player);
         fpsCamera.AddComponent<Camera>();
+        fpsCamera.tag = "MainCamera";
         Gun gun = fpsCamera.AddComponent<Gun>();
         gun.Clip = 4;
         gun.ClipSize = 5;
@@ -114,7 +115,7 @@ public static class HuntLevel {
             drive.BL = meshes[2];
             drive.BR = meshes[3];
             carCameras[i] = Make("CarCameras" + i, car, false);
-            Make("CarCamera" + i, carCameras[i]).AddComponent<Camera>();
+            Make("CarCamera" + i, carCameras[i]).AddComponent<Camera>().gameObject.tag = "MainCamera";
         }
         gm._car = cars[0];
         gm._camerasForAutoMode = carCameras[0];

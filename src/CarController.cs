@@ -60,8 +60,8 @@ public class CarController : MonoBehaviour {
 			front_right.brakeTorque = 0;
 			back_left.brakeTorque = 0;
 			back_right.brakeTorque = 0;
-			back_left.motorTorque = _differentSign * Torque * CoefAcceleration  * Time.deltaTime;
-			back_right.motorTorque = _differentSign * Torque * CoefAcceleration  * Time.deltaTime;
+			back_left.motorTorque = _differentSign * Torque * CoefAcceleration;
+			back_right.motorTorque = _differentSign * Torque * CoefAcceleration;
 		}
 		
 		if(Input.GetAxis("Vertical") <= 0 || Speed > MaxSpeed)
@@ -95,8 +95,8 @@ public class CarController : MonoBehaviour {
 			back_left.brakeTorque = 0;
 			back_right.brakeTorque = 0;
 		
-			back_left.motorTorque = -1 * _differentSign * Torque * CoefAcceleration  * Time.deltaTime;
-			back_right.motorTorque = -1 * _differentSign * Torque * CoefAcceleration  * Time.deltaTime;
+			back_left.motorTorque = -1 * _differentSign * Torque * CoefAcceleration;
+			back_right.motorTorque = -1 * _differentSign * Torque * CoefAcceleration;
 		}
 
 			

@@ -66,6 +66,7 @@ public class GameManager : MonoBehaviour {
 	
 	private InterstitialAd ad;
 	private List<int> _saveInterimSum = new List<int>();
+	private int _bankedInterimSum;
 
 	[HideInInspector] public bool _isArmor;
 
@@ -100,6 +101,7 @@ public class GameManager : MonoBehaviour {
 						
 						Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID", false);
 			}
+			MoneyController._instance._countDeathPlayer = 0;
 	}
 	
 	// Update is called once per frame
@@ -224,6 +226,7 @@ public class GameManager : MonoBehaviour {
 				if(Advertisement.IsReady("rewardedVideo")){
 										Advertisement.Show("rewardedVideo");
 										}else{
+										if (ad != null) ad.Destroy ();
 										ad = new InterstitialAd(interstitial);
 										
 										AdRequest requestII = new AdRequest.Builder().AddTestDevice("SIMULATOR")      // Simulator.
@@ -234,11 +237,12 @@ public class GameManager : MonoBehaviour {
 										ad.OnAdLoaded += new System.EventHandler<System.EventArgs>(OnAdLoaded);
 										}
 				
-				// The first death respawns the player straight away and resets the counter inside
-				// RestartGameNotMenu; a second death before that reset shows the game-over window.
+				// The first death of a level respawns the player straight away with full health,
+				// armour and ammo; every later death shows the game-over window.
 				MoneyController._instance._countDeathPlayer += 1;
 				if (MoneyController._instance._countDeathPlayer <= 1) {
 					Time.timeScale = 0;
+					ResetParamsNotAd();
 					RestartGameNotMenu();
 				} else {
 					Time.timeScale = 0;
@@ -336,18 +340,20 @@ public class GameManager : MonoBehaviour {
 		_sumMoneyInterim = 0;
 		_moneyText.text = _sumMoneyInterim.ToString ();
 		_saveInterimSum.Clear ();
+		_bankedInterimSum = 0;
 		_countCatridge = _countCatridgeUpdate;
 		_countAllCollar = _countAllCollarUpdate;
 		_collarText.text = _countCatridge + "/" + _countAllCollar;
 	}
 
 	/// <summary>
-	/// Banks the whole trip total at once, then the coroutine counts the on-screen figure down one
-	/// recorded reward at a time.
+	/// Banks the part of the trip total not banked yet, then the coroutine counts the on-screen
+	/// figure down one banked reward at a time.
 	/// </summary>
 	public void GetMoneyOnBase(){
 
-		MoneyController._money += _sumMoneyInterim;
+		MoneyController._money += _sumMoneyInterim - _bankedInterimSum;
+		_bankedInterimSum = _sumMoneyInterim;
 		
 		PlayerPrefs.SetInt ("_money", MoneyController._money);
 		PlayerPrefs.Save ();
@@ -356,18 +362,19 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Removes one recorded reward every 2 seconds. This waits in scaled time, so it stalls while
+	/// Removes one banked reward every 2 seconds. This waits in scaled time, so it stalls while
 	/// timeScale is 0.
 	/// </summary>
 	IEnumerator WatchInterimSum(){
 		
-		while (_sumMoneyInterim > 0 && _saveInterimSum.Count > 0) {
+		while (_bankedInterimSum > 0 && _saveInterimSum.Count > 0) {
 			
 			SoundManager._sm.GetSoundClip (_resetProvisionSound);
 			
 			_interimMoneyTextMinus.text = _saveInterimSum [0].ToString ();
 			
 			_sumMoneyInterim -= _saveInterimSum [0];
+			_bankedInterimSum -= _saveInterimSum [0];
 			_moneyText.text = _sumMoneyInterim.ToString ();
 			
 			_interimMoneyObjMinus.SetActive (false);
@@ -403,7 +410,6 @@ public class GameManager : MonoBehaviour {
 	/// foot; ExitAutoPlayer needs the player parented to the car first.
 	/// </summary>
 	public void RestartGameNotMenu(){
-		MoneyController._instance._countDeathPlayer = 0;
 		_camerasForAutoMode.SetActive (true);
 
 		_interimMoneyObj.SetActive (false);
@@ -484,6 +490,7 @@ public class GameManager : MonoBehaviour {
 		if(Advertisement.IsReady("rewardedVideo")){
 			Advertisement.Show("rewardedVideo");
 		}else{
+			if (ad != null) ad.Destroy ();
 			ad = new InterstitialAd(interstitial);
 			
 			AdRequest requestII = new AdRequest.Builder().AddTestDevice("SIMULATOR")      // Simulator.
@@ -506,6 +513,7 @@ public class GameManager : MonoBehaviour {
 		if(Advertisement.IsReady("rewardedVideo")){
 			Advertisement.Show("rewardedVideo");
 		}else{
+			if (ad != null) ad.Destroy ();
 			ad = new InterstitialAd(interstitial);
 			
 			AdRequest requestII = new AdRequest.Builder().AddTestDevice("SIMULATOR")      // Simulator.

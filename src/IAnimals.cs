@@ -95,6 +95,7 @@ public abstract class IAnimals : MonoBehaviour
     /// </summary>
     protected void OnDisable()
     {
+        CancelInvoke("InvokeAttackMethod");
         _am._animals.Add(gameObject);
     }
 
@@ -332,6 +333,7 @@ public abstract class IAnimals : MonoBehaviour
                 _mm.markerSprite = _markersForAnimals[1];
                 _mm.enabled = true;
                 _isDead = true;
+                CancelInvoke("InvokeAttackMethod");
                 animator.SetInteger("Int", 2);
                 _anim.CrossFade(_nameDeathAnim);
             }

@@ -11,14 +11,14 @@ public class LookAtCameraBehaviour : MonoBehaviour
 
 
     /// <summary>
-    /// Camera.current is set only while a camera renders, so it is often null here. The target
-    /// keeps this object's height, so it turns only about the vertical axis.
+    /// Faces the camera tagged MainCamera. The target keeps this object's height, so it turns only
+    /// about the vertical axis.
     /// </summary>
     void Update()
     {      
-        if (Camera.current == null)
+        if (Camera.main == null)
             return;
         
-        transform.LookAt(new Vector3(Camera.current.transform.position.x, transform.position.y, Camera.current.transform.position.z));
+        transform.LookAt(new Vector3(Camera.main.transform.position.x, transform.position.y, Camera.main.transform.position.z));
     }
 }

@@ -55,8 +55,9 @@ public class MajorMenuController : MonoBehaviour {
 						
 						Advertisement.Show ("video");
 				} else {
-			// Each call makes a new interstitial and attaches its handler; OnAdLoaded always shows
-			// whichever ad was created most recently.
+			// Each call destroys the previous interstitial, then makes a new one and attaches its
+			// handler; OnAdLoaded shows the ad created most recently.
+			if (ad != null) ad.Destroy ();
 			ad = new InterstitialAd(interstitial);
 			
 			AdRequest requestII = new AdRequest.Builder().AddTestDevice("SIMULATOR")      // Simulator.

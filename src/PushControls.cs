@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,9 +17,9 @@ public class PushControls: MonoBehaviour {
         // bonus. Any saved date string is longer than one character.
         if(_closedTimeString.Length > 1) { //если она не равна нулю, то проверяем, сколько прошло времени
             Debug.Log("_closedTimeString - " + _closedTimeString);
-            // This parses with the current culture. It matches the ToString in Start only while
-            // the device culture stays the same.
-            _closedTimeDate = DateTime.Parse(_closedTimeString);//если прошло 3 часа и больше, то начисляем бонус
+            // Parsed and written in Start with the invariant culture, so a change of device
+            // language or region between sessions does not change the format.
+            _closedTimeDate = DateTime.Parse(_closedTimeString, CultureInfo.InvariantCulture);//если прошло 3 часа и больше, то начисляем бонус
             // For example, closed at 10:00 and opened at 13:00 gives exactly 3 hours, which pays
             // the bonus.
             if(DateTime.Now.Subtract(_closedTimeDate).TotalHours >= 3) {
@@ -42,7 +43,7 @@ public class PushControls: MonoBehaviour {
         sleepUntil = 0f;
         //записываем время закрытия приложения в переменную, дату и время(используем дату для проверки прошло ли 3 часа от последней заходки)
         _closedTimeDate = DateTime.Now;
-        _closedTimeString = _closedTimeDate.ToString();
+        _closedTimeString = _closedTimeDate.ToString(CultureInfo.InvariantCulture);
         PlayerPrefs.SetString("dateClosedApp", _closedTimeString);
         PlayerPrefs.Save();
         //если ближе к 15-18, то ставим только одно напоминание

@@ -29,5 +29,6 @@ namespace GoogleMobileAds.Api {
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
         public void Show() => Debug.Log("AdMob interstitial: " + _adUnitId);
+        public void Destroy() => Application.onBeforeRender -= Loaded;
     }
 }

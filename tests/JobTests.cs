@@ -237,8 +237,15 @@ public class JobTests : LevelTest {
         Run(3);
         Assert.Equal("100", Text("MoneyValue"));
         Time.timeScale = 1;
+        Obj("Wolf").SetActive(true);
+        Click("Wolf");
+        Click("Bank");
+        Assert.Equal(5201314 + 700, MoneyController._money);
         Run(2);
-        Assert.Equal("0", Text("MoneyValue"));
+        Obj("Deer").SetActive(true);
+        Click("Deer");
+        Run(4);
+        Assert.Equal("300", Text("MoneyValue"));
         Gm._sumMoneyInterim = 300;
         Gm._countCatridge = 1;
         Obj("GameOver").SetActive(true);
@@ -288,17 +295,21 @@ public class JobTests : LevelTest {
         Assert.Equal("70", Text("HealthValue"));
         Obj("Player").transform.position = new Vector3(50, 0, 50);
         Gm.SetDamage(300);
-        Assert.Equal(0, Gm._healthPlayer);
-        Assert.Equal(0, MoneyController._instance._countDeathPlayer);
+        Assert.Equal(new[] { "100", "100", "5/25" }, new[] { Text("HealthValue"), Text("ArmorValue"), Text("AmmoValue") });
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(new Vector3(-2, 4, 0), Obj("Player").transform.position);
         Assert.False(Shown("GameOver"));
         EngineHost.Frame();
         Assert.Contains("AdMob interstitial", Log.ToString());
-        MoneyController._instance._countDeathPlayer = 1;
-        Gm.SetDamage(10);
+        Gm.SetDamage(300);
+        Gm.SetDamage(300);
         Assert.True(Shown("GameOver"));
         Assert.Equal(0, Time.timeScale);
+        Click("NewGame");
+        Play();
+        Gm.SetDamage(300);
+        Gm.SetDamage(300);
+        Assert.False(Shown("GameOver"));
     }
 
     [Fact]

@@ -61,7 +61,6 @@ namespace UnityEngine {
                 if (i.owner != null) Send(i.owner, i.method);
             }
             Application.Render();
-            Camera.current = Live<Camera>().LastOrDefault();
             Input.EndFrame();
             if (_pendingLevel is int level) {
                 _pendingLevel = null;
@@ -179,7 +178,6 @@ namespace UnityEngine {
             Input._held.Clear();
             Input._axes.Clear();
             Input.EndFrame();
-            Camera.current = null;
             Application.ClearRender();
             PlayerPrefs.path = null;
         }

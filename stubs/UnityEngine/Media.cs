@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: animation, audio, sprites and cameras as plain state; nothing is
 // played or rendered.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
     public class AudioClip : Object { }
@@ -48,7 +49,7 @@ namespace UnityEngine {
 
     public class Camera : Behaviour {
         public float fieldOfView = 60;
-        // The camera rendered last at the end of the previous frame.
-        public static Camera current { get; internal set; }
+        // The first live camera tagged MainCamera.
+        public static Camera main => EngineHost.Live<Camera>().FirstOrDefault(c => c.tag == "MainCamera");
     }
 }

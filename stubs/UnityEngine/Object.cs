@@ -133,6 +133,7 @@ namespace UnityEngine {
         }
         public void StopAllCoroutines() => EngineHost._coroutines.RemoveAll(c => c.owner == this);
         public void Invoke(string methodName, float time) => EngineHost._invokes.Add((this, methodName, Time.time + time));
+        public void CancelInvoke(string methodName) => EngineHost._invokes.RemoveAll(i => i.owner == this && i.method == methodName);
     }
 
     public class Coroutine {
