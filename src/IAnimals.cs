@@ -39,7 +39,7 @@ public abstract class IAnimals : MonoBehaviour
     /// <summary>
     /// Health for the current life only, so _health stays as the configured maximum.
     /// </summary>
-    protected int _constHealh;
+    protected int _currentHealth;
     public bool _isNoticedPlayer;
     public AudioClip _animalHit;
     public AudioClip _reactionOnPlayer;
@@ -80,7 +80,7 @@ public abstract class IAnimals : MonoBehaviour
         transform.position = _pointSpawn;
         _isDead = false;
         // Copied on every enable, so each respawn starts at full health.
-        _constHealh = _health;
+        _currentHealth = _health;
         _mm = GetComponent<MapMarker>();
         // The marker is switched off and on around the sprite change. Death uses the same
         // sequence.
@@ -323,10 +323,10 @@ public abstract class IAnimals : MonoBehaviour
     /// </summary>
     public virtual void GetDamageAnimals(int _value)
     {
-        if (_constHealh > 0)
+        if (_currentHealth > 0)
         {
-            _constHealh -= _value;
-            if (_constHealh <= 0)
+            _currentHealth -= _value;
+            if (_currentHealth <= 0)
             {
                 SoundManager._sm.GetSoundClip(_deathSound);
                 _mm.enabled = false;
