@@ -46,8 +46,6 @@ public class CarController : MonoBehaviour {
 
 	void Update()
 	{
-		// This is computed from the previous frame's speed and is not used afterwards.
-		float f = (Speed/MaxSpeed) + 1;
 		// Converts m/s to km/h, so MaxSpeed is in km/h.
 		Speed = rb.velocity.magnitude * 3.6f;
 		
